@@ -44,8 +44,7 @@ namespace Install_BillardSetup
                 // Create download path
                 if (!Directory.Exists(Download_dir_path)) { Directory.CreateDirectory(Download_dir_path); }
 
-                // The address is built from the fixed repository path here, not from Default_url.
-                Uri uri = new Uri("https://files.example/setup-repo/raw/main/" + Filename);
+                Uri uri = new Uri(Default_url + Filename);
                 var RsponsMSG = await client.GetAsync(uri);
 
                 // The old copy is removed first, because CreateNew throws when the file already

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using Install_BillardSetup.Stubs;
 using Xunit;
 
 namespace Install_BillardSetup.Tests
@@ -27,6 +28,45 @@ namespace Install_BillardSetup.Tests
             string zip = Path.Combine(NewDir(), "program.zip");
             ZipFile.CreateFromDirectory(content, zip);
             return zip;
+        }
+
+        [Fact]
+        public void FetchesVersionFileAndZipFromTheRepositoryAndUnpacks()
+        {
+            string served = NewDir();
+            File.WriteAllLines(Path.Combine(served, "BillardSetup_x64Version.txt"), new[] { "1.4.2", "https://host/zip", "aGFzaA==", "rsa" });
+            File.Copy(ZipOf("BillardSetup.exe", "BillardSetup.lnk"), Path.Combine(served, "BillardSetup_64.zip"));
+            string temp = NewPath();
+            string target = Path.Combine(temp, "Temp");
+            using (var host = new FileHost(served))
+            {
+                var http = new HttpUtil { Default_url = host.Url, Download_dir_path = temp };
+                string version = null, url = null, hash = null, rsa = null;
+                bool unpacked = false;
+                var seen = Boxes.Answer("OK", () =>
+                {
+                    Assert.Equal("", http.Download("BillardSetup_x64Version.txt", true));
+                    Assert.True(fileUtil.ReadVersionTxt(Path.Combine(temp, "BillardSetup_x64Version.txt"), out version, out url, out hash, out rsa));
+                    Assert.Equal("", http.Download("BillardSetup_64.zip", true));
+                    unpacked = fileUtil.StartZipFile(1, temp, Path.Combine(temp, "BillardSetup_64.zip"), target, true);
+                });
+                Assert.Null(seen.Title);
+                Assert.Equal(new[] { "1.4.2", "https://host/zip", "aGFzaA==", "rsa" }, new[] { version, url, hash, rsa });
+                Assert.True(unpacked);
+            }
+            Assert.True(File.Exists(Path.Combine(target, "BillardSetup.exe")));
+            Assert.True(File.Exists(Path.Combine(target, "BillardSetup.lnk")));
+        }
+
+        [Fact]
+        public void DownloadWhereNothingListensFailsAndLeavesNoFile()
+        {
+            string temp = NewPath();
+            string url;
+            using (var host = new FileHost(temp)) url = host.Url;
+            var http = new HttpUtil { Default_url = url, Download_dir_path = temp };
+            Assert.NotEqual("", http.Download("BillardSetup_64.zip", true));
+            Assert.False(File.Exists(Path.Combine(temp, "BillardSetup_64.zip")));
         }
 
         [Fact]
