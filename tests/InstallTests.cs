@@ -120,7 +120,6 @@ namespace Install_BillardSetup.Tests
             string name = "bs" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string exe = Path.Combine(NewDir(), name);
             File.Copy("/bin/sleep", exe);
-            Process.Start("chmod", "+x " + exe).WaitForExit();
             var utilities = new Utilities();
             Assert.False(utilities.RunningProgram(name));
             using (var process = Process.Start(exe, "60"))
