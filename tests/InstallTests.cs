@@ -34,7 +34,8 @@ namespace Install_BillardSetup.Tests
         public void FetchesVersionFileAndZipFromTheRepositoryAndUnpacks()
         {
             string served = NewDir();
-            File.WriteAllLines(Path.Combine(served, "BillardSetup_x64Version.txt"), new[] { "1.4.2", "https://host/zip", "aGFzaA==", "rsa" });
+            string[] lines = { "1.4.2", "https://host/zip", "aGFzaA==", "rsa" };
+            File.WriteAllLines(Path.Combine(served, "BillardSetup_x64Version.txt"), lines);
             File.Copy(ZipOf("BillardSetup.exe", "BillardSetup.lnk"), Path.Combine(served, "BillardSetup_64.zip"));
             string temp = NewPath();
             string target = Path.Combine(temp, "Temp");
@@ -51,7 +52,7 @@ namespace Install_BillardSetup.Tests
                     unpacked = fileUtil.StartZipFile(1, temp, Path.Combine(temp, "BillardSetup_64.zip"), target, true);
                 });
                 Assert.Null(seen.Title);
-                Assert.Equal(new[] { "1.4.2", "https://host/zip", "aGFzaA==", "rsa" }, new[] { version, url, hash, rsa });
+                Assert.Equal(lines, new[] { version, url, hash, rsa });
                 Assert.True(unpacked);
             }
             Assert.True(File.Exists(Path.Combine(target, "BillardSetup.exe")));
