@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace Install_BillardSetup
@@ -14,7 +15,7 @@ namespace Install_BillardSetup
         private string ErrorStr = "";
         /// <summary>
         /// Returns an empty string on success, the exception text when the download fails, or "File
-        /// Error" when the file has not appeared within about ten seconds.
+        /// Error" when the download has not finished within about ten seconds.
         /// </summary>
         public string Download(string Filename,bool Down_All)
         {
@@ -24,17 +25,14 @@ namespace Install_BillardSetup
                 string SaveDirFile = "";
                 if (!Directory.Exists(Download_dir_path)) { Directory.CreateDirectory(Download_dir_path); }
                 SaveDirFile = Path.Combine(Download_dir_path, Filename);
-                // async void cannot be awaited, so this call returns at its first await; the wait
-                // below is what holds the caller until the file exists.
-                Download_Install(SaveDirFile, Filename);
-                // The file shows up once FileMode.CreateNew has run, before copying is finished,
-                // so the wait can end on a partly written file.
-                WaiteUntilFile(SaveDirFile);
+                // This call returns at its first await; the wait below holds the caller until the
+                // download has finished or failed.
+                WaiteUntilFile(Download_Install(SaveDirFile, Filename));
             }
            
             return ErrorStr;
         }
-        private async void Download_Install(string SaveDirFile, string Filename)
+        private async Task Download_Install(string SaveDirFile, string Filename)
         {            
             try
             {
@@ -46,6 +44,7 @@ namespace Install_BillardSetup
 
                 Uri uri = new Uri(Default_url + Filename);
                 var RsponsMSG = await client.GetAsync(uri);
+                RsponsMSG.EnsureSuccessStatusCode();
 
                 // The old copy is removed first, because CreateNew throws when the file already
                 // exists.
@@ -61,8 +60,6 @@ namespace Install_BillardSetup
             }
             catch(Exception ex)
             {
-                // Set after Download may already have returned, so a late failure is not seen by
-                // the caller.
                 ErrorStr = ex.ToString();                
             }
             finally
@@ -70,10 +67,10 @@ namespace Install_BillardSetup
                 System.Windows.Forms.Application.DoEvents();
             }
         }
-        private void WaiteUntilFile(string SaveDirFile)
+        private void WaiteUntilFile(Task Install)
         {
             int i = 0;
-            while (!File.Exists(SaveDirFile))
+            while (!Install.IsCompleted)
             {
                 System.Threading.Thread.Sleep(1000);
                 System.Windows.Forms.Application.DoEvents();

@@ -37,7 +37,8 @@ namespace Install_BillardSetup.Tests
             string[] lines = { "1.4.2", "https://host/zip", "aGFzaA==", "rsa" };
             File.WriteAllLines(Path.Combine(served, "BillardSetup_x64Version.txt"), lines);
             File.Copy(ZipOf("BillardSetup.exe", "BillardSetup.lnk"), Path.Combine(served, "BillardSetup_64.zip"));
-            string temp = NewPath();
+            string temp = NewDir();
+            File.WriteAllText(Path.Combine(temp, "BillardSetup_x64Version.txt"), "1.0.0");
             string target = Path.Combine(temp, "Temp");
             using (var host = new FileHost(served))
             {
@@ -60,12 +61,16 @@ namespace Install_BillardSetup.Tests
         }
 
         [Fact]
-        public void DownloadWhereNothingListensFailsAndLeavesNoFile()
+        public void DownloadOfAMissingFileOrWhereNothingListensFailsAndLeavesNoFile()
         {
             string temp = NewPath();
-            string url;
-            using (var host = new FileHost(temp)) url = host.Url;
-            var http = new HttpUtil { Default_url = url, Download_dir_path = temp };
+            var http = new HttpUtil { Download_dir_path = temp };
+            using (var host = new FileHost(temp))
+            {
+                http.Default_url = host.Url;
+                Assert.NotEqual("", http.Download("BillardSetup_64.zip", true));
+                Assert.False(File.Exists(Path.Combine(temp, "BillardSetup_64.zip")));
+            }
             Assert.NotEqual("", http.Download("BillardSetup_64.zip", true));
             Assert.False(File.Exists(Path.Combine(temp, "BillardSetup_64.zip")));
         }
