@@ -274,7 +274,7 @@ namespace Install_BillardSetup
 
                     foreach (var line in lines)
                     {
-                        CharNr = line.LastIndexOf('8');
+                        CharNr = (" " + line).IndexOf(" 8.");
                         if (CharNr>-1)
                             if ( int.TryParse(line.Substring(CharNr, 1), out Value))
                                 if (Value>7)
@@ -285,7 +285,7 @@ namespace Install_BillardSetup
 
                     foreach (var line in lines)
                     {
-                        CharNr = line.LastIndexOf('9');
+                        CharNr = (" " + line).IndexOf(" 9.");
                         if (CharNr > -1)
                             if (int.TryParse(line.Substring(CharNr, 1), out Value))
                                 if (Value > 7)

@@ -16,6 +16,7 @@ namespace Install_BillardSetup.Tests
         [InlineData("8.0.414 [/usr/share/dotnet/sdk]", 8, "8.0.414 [/usr/share/dotnet/sdk]")]
         [InlineData("Microsoft.NETCore.App 9.0.5 [/usr/share/dotnet]", 9, "Microsoft.NETCore.App 9.0.5 [/usr/share/dotnet]")]
         [InlineData("7.0.1 10.0.401", 0, "")]
+        [InlineData("Microsoft.NETCore.App 6.0.28 [/usr/share/dotnet]", 0, "")]
         public void ReadsMajorVersionEightOrNineFromTheListing(string listing, int version, string line)
         {
             Assert.Equal((version, line), CheckDotNetVersion("echo", listing));
