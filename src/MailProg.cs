@@ -220,7 +220,7 @@ namespace Install_BillardSetup
                 };
                 process.Start();
                 DebugLine("Installationen er startet.");
-
+                process.WaitForExit();
 
             }
             catch (Exception ex)
@@ -450,7 +450,10 @@ namespace Install_BillardSetup
             DebugLine("Ryder op efter installation");
             UpdateHeader("Ryder op efter installation", 10);
 
-            FileUtil.DeleteDirInhold(TempDir);
+            File.Delete(TempDir + VersionFile);
+            File.Delete(TempDir + ZipFile);
+            if (Directory.Exists(TempZipDir))
+                FileUtil.DeleteDirInhold(TempZipDir);
 
             ExitProgram(false);
         }
