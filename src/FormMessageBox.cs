@@ -208,7 +208,7 @@ namespace Install_BillardSetup
             this.Controls.Add(TitelLabel);
             // The title text is chosen black or white to contrast with the desktop colour used as
             // the title background.
-            if (System.Drawing.SystemColors.Desktop == Color.White) { TitelLabel.ForeColor = System.Drawing.Color.Black; }
+            if (System.Drawing.SystemColors.Desktop.ToArgb() == Color.White.ToArgb()) { TitelLabel.ForeColor = System.Drawing.Color.Black; }
             else
             { TitelLabel.ForeColor = System.Drawing.Color.White; }
             this.Controls.Add(MessageIcon);
