@@ -10,7 +10,7 @@ namespace Install_BillardSetup
     class HttpUtil
     {
         public string Download_dir_path = @"C:\Temp";
-        public readonly string homePateURL = "https://files.example/setup-repo";
+        public readonly string homePageURL = "https://files.example/setup-repo";
         public string Default_url = "https://files.example/setup-repo/raw/main/";
         private string ErrorStr = "";
         /// <summary>
@@ -27,7 +27,7 @@ namespace Install_BillardSetup
                 SaveDirFile = Path.Combine(Download_dir_path, Filename);
                 // This call returns at its first await; the wait below holds the caller until the
                 // download has finished or failed.
-                WaiteUntilFile(Download_Install(SaveDirFile, Filename));
+                WaitUntilDownloaded(Download_Install(SaveDirFile, Filename));
             }
            
             return ErrorStr;
@@ -37,21 +37,20 @@ namespace Install_BillardSetup
             try
             {
                 HttpClient client = new HttpClient();
-                var DownloadPath = SaveDirFile;
 
                 // Create download path
                 if (!Directory.Exists(Download_dir_path)) { Directory.CreateDirectory(Download_dir_path); }
 
                 Uri uri = new Uri(Default_url + Filename);
-                var RsponsMSG = await client.GetAsync(uri);
-                RsponsMSG.EnsureSuccessStatusCode();
+                var Response = await client.GetAsync(uri);
+                Response.EnsureSuccessStatusCode();
 
                 // The old copy is removed first, because CreateNew throws when the file already
                 // exists.
-                if (System.IO.File.Exists(DownloadPath)) { System.IO.File.Delete(DownloadPath); }
-                using (var fs = new FileStream(DownloadPath, FileMode.CreateNew))
+                if (System.IO.File.Exists(SaveDirFile)) { System.IO.File.Delete(SaveDirFile); }
+                using (var fs = new FileStream(SaveDirFile, FileMode.CreateNew))
                 {
-                    await RsponsMSG.Content.CopyToAsync(fs);
+                    await Response.Content.CopyToAsync(fs);
                     fs.Flush();
                     fs.Dispose();
                     fs.Close();
@@ -67,7 +66,7 @@ namespace Install_BillardSetup
                 System.Windows.Forms.Application.DoEvents();
             }
         }
-        private void WaiteUntilFile(Task Install)
+        private void WaitUntilDownloaded(Task Install)
         {
             int i = 0;
             while (!Install.IsCompleted)
