@@ -14,22 +14,22 @@ namespace Install_BillardSetup
             SHERB_NOSOUND = 0x00000004,
         }
         /// <summary>
-        /// GE picks the action: 0 zips startPath into FileName, 1 extracts FileName into
+        /// Mode picks the action: 0 zips startPath into FileName, 1 extracts FileName into
         /// extractPath, and any other value does nothing but still returns true. With Down_All
         /// false nothing is touched and the result is true.
         /// </summary>
-        public bool StartZipFile(int GE, string startPath, string FileName, string extractPath,bool Down_All)
+        public bool StartZipFile(int Mode, string startPath, string FileName, string extractPath,bool Down_All)
         {
             // Waits up to about ten seconds for FileName to appear and ignores the timeout, so for
-            // GE 0 an existing archive only delays the call; CreateFromDirectory then throws if
+            // Mode 0 an existing archive only delays the call; CreateFromDirectory then throws if
             // the file is already there.
-            WaiteUntilFile(FileName);
+            WaitUntilFile(FileName);
             bool ReadOK = false;
             if (Down_All){
                 try
                 {
-                    if (GE == 0) { System.IO.Compression.ZipFile.CreateFromDirectory(startPath, FileName); }
-                    if (GE == 1) { System.IO.Compression.ZipFile.ExtractToDirectory(FileName, extractPath); }
+                    if (Mode == 0) { System.IO.Compression.ZipFile.CreateFromDirectory(startPath, FileName); }
+                    if (Mode == 1) { System.IO.Compression.ZipFile.ExtractToDirectory(FileName, extractPath); }
                     ReadOK = true;
                 }
                 catch (Exception ex)
@@ -84,7 +84,7 @@ namespace Install_BillardSetup
             // replaces it.
             string ReadError = "File findes ikke " + Filename;
             version = "";downUrl = "";hashBase64 = "";rsaText = "";
-            WaiteUntilFile(Filename);
+            WaitUntilFile(Filename);
             if (File.Exists(Filename)) // Check file 
             {
                 StreamReader rStreamReader = null;
@@ -121,7 +121,7 @@ namespace Install_BillardSetup
         /// Polls once a second for at most ten tries, pumping UI messages so the window stays
         /// responsive while the thread sleeps.
         /// </summary>
-        private bool WaiteUntilFile(string SaveDirFile) 
+        private bool WaitUntilFile(string SaveDirFile) 
         {
             bool ReadOK = true;
             int i = 0;
