@@ -326,8 +326,6 @@ namespace Install_BillardSetup
 
             string ExeName = "BillardSetup.exe";
 
-            String Header = "";
-
 
             if (is64Bit == true)
             {
@@ -341,8 +339,7 @@ namespace Install_BillardSetup
             }
 
 
-            Header = "Henter BilardSetup";
-            UpdateHeader(Header, 10);
+            UpdateHeader("Henter BilardSetup", 10);
 
             FileUtil.CheckDirAndCreate(TempDir);
 
@@ -356,7 +353,7 @@ namespace Install_BillardSetup
             DebugLine("Checker Version File");
             UpdateHeader("Checker Version File", 10);
 
-            if (FileUtil.ReadVersionTxt(TempDir + VersionFile, out string VDate, out string VTime, out string VName, out string VCount))
+            if (FileUtil.ReadVersionTxt(TempDir + VersionFile, out string Version, out string DownUrl, out string HashBase64, out string RsaText))
             {
 
                 DebugLine("Henter Program File");
