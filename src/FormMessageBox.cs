@@ -55,7 +55,7 @@ namespace Install_BillardSetup
         int PosWK;                      // Label width
         int PosH;                       // Label position y
         int TextS;
-        Image image1;
+        Image IconImage;
         
         int SC;                        // Icon width and Height
         int LWSC;                       // Label Message width
@@ -79,12 +79,12 @@ namespace Install_BillardSetup
         public FormMessageBox(int S, string message, string title, string buttons, MessageBoxIcon ICON)
         {
             // set ICON image
-            image1 = new System.Drawing.Bitmap(Resources.Information);
+            IconImage = new System.Drawing.Bitmap(Resources.Information);
             // Any other icon value, including None, keeps the Information image set above.
-            if (ICON == MessageBoxIcon.Asterisk) { image1 = new System.Drawing.Bitmap(Resources.Information); }
-            if (ICON == MessageBoxIcon.Hand) { image1 = new System.Drawing.Bitmap(Resources.Error); }
-            if (ICON == MessageBoxIcon.Exclamation) { image1 = new System.Drawing.Bitmap(Resources.Warning); }
-            if (ICON == MessageBoxIcon.Question) { image1 = new System.Drawing.Bitmap(Resources.Question); }
+            if (ICON == MessageBoxIcon.Asterisk) { IconImage = new System.Drawing.Bitmap(Resources.Information); }
+            if (ICON == MessageBoxIcon.Hand) { IconImage = new System.Drawing.Bitmap(Resources.Error); }
+            if (ICON == MessageBoxIcon.Exclamation) { IconImage = new System.Drawing.Bitmap(Resources.Warning); }
+            if (ICON == MessageBoxIcon.Question) { IconImage = new System.Drawing.Bitmap(Resources.Question); }
             // Size
             switch (S)
             {
@@ -103,7 +103,7 @@ namespace Install_BillardSetup
             Size s = new Size(SC, SC);
             // The icon is scaled to a square of SC pixels at 96 DPI, so it fills the PictureBox of
             // size s.
-            image1 = resizeImage(image1, SC, SC, 96, 96);   // Resize Icon
+            IconImage = resizeImage(IconImage, SC, SC, 96, 96);   // Resize Icon
             titel = title;  // Message Box Title
             this.Text = title;  // Window title (above border)
             this.Size = new System.Drawing.Size(W, H);   // size is based on user size (1-7)
@@ -152,7 +152,7 @@ namespace Install_BillardSetup
             KrydsTitelLabel.Click += (sender, e) => { Close(); }; // exit window
 
             // Message Box MASSEGE Icon 
-            MessageIcon = new PictureBox() { Location = new Point(ClientSize.Width / 12, ClientSize.Height / 2 - image1.Height / 3), Size = s, Image = image1 };
+            MessageIcon = new PictureBox() { Location = new Point(ClientSize.Width / 12, ClientSize.Height / 2 - IconImage.Height / 3), Size = s, Image = IconImage };
 
             //Message Box LABEL Message Text 
             MessageLabel = new Label()
